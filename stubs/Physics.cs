@@ -96,7 +96,8 @@ namespace UnityEngine
 			hitInfo = new RaycastHit();
 			float nearest = maxDistance;
 			float[] o = { origin.x, origin.y, origin.z };
-			float[] d = { direction.x / direction.magnitude, direction.y / direction.magnitude, direction.z / direction.magnitude };
+			float length = direction.magnitude;
+			float[] d = { direction.x / length, direction.y / length, direction.z / length };
 			foreach (GameObject obj in Engine.objects) {
 				Collider box = obj.GetComponent<Collider>();
 				if (!box || !obj.activeInHierarchy)
