@@ -67,8 +67,8 @@ public class finalpoint : MonoBehaviour
                 p3.SetActive(true);
                 p4.SetActive(true);
                 gamecontrols.SetActive(false);
-                // Each frame the ray keeps hitting Finish starts another MissionSuccess coroutine.
-                // Each one waits in real time, unaffected by the pause.
+                // Each frame the ray keeps hitting Finish starts MissionSuccess again; only the
+                // first one goes on past its detect check.
                 StartCoroutine(MissionSuccess());
             }
             if (hitF.collider.tag == "destination")
@@ -217,6 +217,8 @@ public class finalpoint : MonoBehaviour
 
 IEnumerator MissionSuccess()
     {
+        if (!detect) yield break;
+        detect = false;
         // A scaled wait, so it stalls if a crash set timeScale to 0 during these 3 seconds.
         yield return new WaitForSeconds(3.0f);
         success.SetActive(true);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>The scenes as the example host builds them, played through its typed commands.</summary>
@@ -162,8 +163,10 @@ public class SceneTests : Fresh
 		Assert.True(complete.enabled && !complete.isMissionTyping);
 		Assert.Equal(levelOpenAfter, PlayerPrefs.GetInt("LevelOpen"));
 		Assert.Equal(0, Time.timeScale);
-		Assert.Contains("[sound] dumptruck plays once levelcomplete", printed.ToString());
-		Assert.Contains("[ad] show interstitial-gameplay-end", printed.ToString());
+		Time.timeScale = 1;
+		Host.Run("wait 3");
+		Assert.Single(Regex.Matches(printed.ToString(), "dumptruck plays once levelcomplete"));
+		Assert.Single(Regex.Matches(printed.ToString(), "show interstitial-gameplay-end"));
 	}
 
 	[Fact]
