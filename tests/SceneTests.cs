@@ -165,8 +165,8 @@ public class SceneTests : Fresh
 		Assert.Equal(0, Time.timeScale);
 		Time.timeScale = 1;
 		Host.Run("wait 3");
-		Assert.Single(Regex.Matches(printed.ToString(), "dumptruck plays once levelcomplete"));
-		Assert.Single(Regex.Matches(printed.ToString(), "show interstitial-gameplay-end"));
+		Assert.Single(Regex.Matches(printed.ToString(), @"\[sound] dumptruck plays once levelcomplete"));
+		Assert.Single(Regex.Matches(printed.ToString(), @"\[ad] show interstitial-gameplay-end"));
 	}
 
 	[Fact]
