@@ -28,7 +28,7 @@ public static class QuadBez
   Vector3 prev = st;
   // The curve is drawn with 20 straight segments, t going from 0.05 to 1.
   for (int i = 1; i <= 20; ++i) {
-   float t1 = (float)i / (float)20;
+   float t1 = (float)i / 20;
    Vector3 p = Interp(st, en, ctrl, t1);
    Gizmos.DrawLine(p, prev);
    prev = p;
