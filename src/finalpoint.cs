@@ -50,11 +50,11 @@ public class finalpoint : MonoBehaviour
     {
 
         Vector3 forward = this.transform.TransformDirection(Vector3.forward);
-        Debug.DrawRay(this.transform.position+new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z), forward, Color.red);
+        Debug.DrawRay(this.transform.position+frontoffSets, forward, Color.red);
         // Rays are 3 units long from the position plus an offset; the offset does not rotate with
         // the vehicle. Anything tagged Finish means success. Anything other than Finish,
         // destination or heli_body means failure.
-        if (Physics.Raycast(this.transform.position+new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), forward, out hitF, 3))
+        if (Physics.Raycast(this.transform.position+frontoffSets, forward, out hitF, 3))
         {
             UnityEngine.Debug.Log("name at front " + hitF.collider.name);
             UnityEngine.Debug.Log("Tag at front " + hitF.collider.tag);
@@ -88,8 +88,8 @@ public class finalpoint : MonoBehaviour
             }
         }
         Vector3 back = this.transform.TransformDirection(Vector3.back);
-        Debug.DrawRay(this.transform.position+new Vector3(backoffSets.x,backoffSets.y,backoffSets.z), back, Color.green);
-        if (Physics.Raycast(this.transform.position+new Vector3(backoffSets.x,backoffSets.y,backoffSets.z), back, out hitB, 3))
+        Debug.DrawRay(this.transform.position+backoffSets, back, Color.green);
+        if (Physics.Raycast(this.transform.position+backoffSets, back, out hitB, 3))
         {
             UnityEngine.Debug.Log("name at back " + hitB.collider.name);
             UnityEngine.Debug.Log("Tag at back " + hitB.collider.tag);
@@ -119,8 +119,8 @@ public class finalpoint : MonoBehaviour
             }
         }
         Vector3 left = this.transform.TransformDirection(Vector3.left);
-        Debug.DrawRay(this.transform.position + new Vector3(leftoffSets.x, leftoffSets.y, leftoffSets.z), left, Color.white);
-        if (Physics.Raycast(this.transform.position + new Vector3(leftoffSets.x, leftoffSets.y, leftoffSets.z), left, out hitL, 3))
+        Debug.DrawRay(this.transform.position + leftoffSets, left, Color.white);
+        if (Physics.Raycast(this.transform.position + leftoffSets, left, out hitL, 3))
         {
             UnityEngine.Debug.Log("name at left " + hitL.collider.name);
             UnityEngine.Debug.Log("Tag at left " + hitL.collider.tag);
@@ -150,8 +150,8 @@ public class finalpoint : MonoBehaviour
             }
         }
         Vector3 right = this.transform.TransformDirection(Vector3.right);
-        Debug.DrawRay(this.transform.position + new Vector3(rightoffSets.x, rightoffSets.y, rightoffSets.z), right, Color.red);
-        if (Physics.Raycast(this.transform.position + new Vector3(rightoffSets.x, rightoffSets.y, rightoffSets.z), right, out hitR, 3))
+        Debug.DrawRay(this.transform.position + rightoffSets, right, Color.red);
+        if (Physics.Raycast(this.transform.position + rightoffSets, right, out hitR, 3))
         {
             UnityEngine.Debug.Log("name at right " + hitR.collider.name);
             UnityEngine.Debug.Log("Tag at right " + hitR.collider.tag);
@@ -179,10 +179,10 @@ public class finalpoint : MonoBehaviour
             }
         }
     Vector3 down = this.transform.TransformDirection(Vector3.down);
-    Debug.DrawRay(this.transform.position + new Vector3(bottomoffSets.x, bottomoffSets.y, bottomoffSets.z), down, Color.red);
+    Debug.DrawRay(this.transform.position + bottomoffSets, down, Color.red);
     // The down ray is only 2 units long, so ground tagged anything other than the three exemptions
     // fails the level.
-    if (Physics.Raycast(this.transform.position + new Vector3(bottomoffSets.x, bottomoffSets.y, bottomoffSets.z), down, out hitD, 2))
+    if (Physics.Raycast(this.transform.position + bottomoffSets, down, out hitD, 2))
     {
         if (hitD.collider.tag == "Finish")
         {
