@@ -56,11 +56,11 @@ public class finalpoint : MonoBehaviour
         // destination or heli_body means failure.
         if (Physics.Raycast(this.transform.position+frontoffSets, forward, out hitF, 3))
         {
-            UnityEngine.Debug.Log("name at front " + hitF.collider.name);
-            UnityEngine.Debug.Log("Tag at front " + hitF.collider.tag);
+            Debug.Log("name at front " + hitF.collider.name);
+            Debug.Log("Tag at front " + hitF.collider.tag);
             if (hitF.collider.tag == "Finish")
             {
-                UnityEngine.Debug.Log("Finish");
+                Debug.Log("Finish");
                 transform.LookAt(p1.transform);
                 p1.SetActive(true);
                 p2.SetActive(true);
@@ -73,11 +73,11 @@ public class finalpoint : MonoBehaviour
             }
             if (hitF.collider.tag == "destination")
             {
-                UnityEngine.Debug.Log("Destination");
+                Debug.Log("Destination");
             }
             if (hitF.collider.tag != "Finish" && hitF.collider.tag != "destination" && hitF.collider.name != "heli_body")
             {
-                UnityEngine.Debug.Log("Hit with: " + hitF.collider.name);
+                Debug.Log("Hit with: " + hitF.collider.name);
                 // When vehicleReset is set, crashes are ignored.
                 if (!vehicleReset)
                 {
@@ -91,11 +91,11 @@ public class finalpoint : MonoBehaviour
         Debug.DrawRay(this.transform.position+backoffSets, back, Color.green);
         if (Physics.Raycast(this.transform.position+backoffSets, back, out hitB, 3))
         {
-            UnityEngine.Debug.Log("name at back " + hitB.collider.name);
-            UnityEngine.Debug.Log("Tag at back " + hitB.collider.tag);
+            Debug.Log("name at back " + hitB.collider.name);
+            Debug.Log("Tag at back " + hitB.collider.tag);
             if (hitB.collider.tag == "Finish")
             {
-                UnityEngine.Debug.Log("Finish");
+                Debug.Log("Finish");
                 transform.LookAt(p1.transform);
                 p1.SetActive(true);
                 p2.SetActive(true);
@@ -106,11 +106,11 @@ public class finalpoint : MonoBehaviour
             }
             if (hitB.collider.tag == "destination")
             {
-                UnityEngine.Debug.Log("Destination");
+                Debug.Log("Destination");
             }
             if (hitB.collider.tag != "Finish" && hitB.collider.tag != "destination" && hitB.collider.name != "heli_body")
             {
-                UnityEngine.Debug.Log("Hit with: " + hitB.collider.name);
+                Debug.Log("Hit with: " + hitB.collider.name);
                 if (!vehicleReset)
                 {
                     GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
@@ -122,11 +122,11 @@ public class finalpoint : MonoBehaviour
         Debug.DrawRay(this.transform.position + leftoffSets, left, Color.white);
         if (Physics.Raycast(this.transform.position + leftoffSets, left, out hitL, 3))
         {
-            UnityEngine.Debug.Log("name at left " + hitL.collider.name);
-            UnityEngine.Debug.Log("Tag at left " + hitL.collider.tag);
+            Debug.Log("name at left " + hitL.collider.name);
+            Debug.Log("Tag at left " + hitL.collider.tag);
             if (hitL.collider.tag == "Finish")
             {
-                UnityEngine.Debug.Log("Finish");
+                Debug.Log("Finish");
                 transform.LookAt(p1.transform);
                 p1.SetActive(true);
                 p2.SetActive(true);
@@ -137,11 +137,11 @@ public class finalpoint : MonoBehaviour
             }
             if (hitL.collider.tag == "destination")
             {
-                UnityEngine.Debug.Log("Destination");
+                Debug.Log("Destination");
             }
             if (hitL.collider.tag != "Finish" && hitL.collider.tag != "destination" && hitL.collider.name != "heli_body")
             {
-                UnityEngine.Debug.Log("Hit with: " + hitL.collider.name);
+                Debug.Log("Hit with: " + hitL.collider.name);
                 if (!vehicleReset)
                 {
                     GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
@@ -153,11 +153,11 @@ public class finalpoint : MonoBehaviour
         Debug.DrawRay(this.transform.position + rightoffSets, right, Color.red);
         if (Physics.Raycast(this.transform.position + rightoffSets, right, out hitR, 3))
         {
-            UnityEngine.Debug.Log("name at right " + hitR.collider.name);
-            UnityEngine.Debug.Log("Tag at right " + hitR.collider.tag);
+            Debug.Log("name at right " + hitR.collider.name);
+            Debug.Log("Tag at right " + hitR.collider.tag);
             if (hitR.collider.tag == "Finish")
             {
-                UnityEngine.Debug.Log("Finish");
+                Debug.Log("Finish");
                 transform.LookAt(p1.transform);
                 p1.SetActive(true);
                 p2.SetActive(true);
@@ -170,7 +170,7 @@ public class finalpoint : MonoBehaviour
             // failure here.
             if (hitR.collider.tag != "Finish" && hitR.collider.tag != "destination" && hitR.collider.name != "heli_body")
             {
-                UnityEngine.Debug.Log("Hit with: " + hitR.collider.name);
+                Debug.Log("Hit with: " + hitR.collider.name);
                 if (!vehicleReset)
                 {
                     GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
