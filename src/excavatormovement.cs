@@ -13,7 +13,7 @@ public class excavatormovement : MonoBehaviour {
  /// Indexed by the loaded scene index, so the scene count must not exceed this array. Entries 0 to
  /// 2 are 0 and later scenes need one scoop.
  /// </summary>
- private int[] pictimeCal = new int[] { 0, 0, 0, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
+ private int[] picksPerLevel = new int[] { 0, 0, 0, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
  bool status;
  bool isjoystickup;
  float yamount;
@@ -38,7 +38,7 @@ public class excavatormovement : MonoBehaviour {
  {
 	 if(sandpar)
 	    sandpar.SetActive(false);
-	 howManyTimesPick = pictimeCal[Application.loadedLevel];
+	 howManyTimesPick = picksPerLevel[Application.loadedLevel];
      fillAgainTextMeshPos = fillAgainTextMesh.transform.localPosition;
      yamount = 0;
      isjoystickup = true;
